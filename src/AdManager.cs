@@ -120,6 +120,7 @@ public class AdManager : MonoBehaviour , IBannerAdListener, IInterstitialAdListe
 
         if (Appodeal.canShow(Appodeal.INTERSTITIAL))
         {
+            OnInterstitialCompleted = null;
             Appodeal.show(Appodeal.INTERSTITIAL);
             GameAnalytics.NewDesignEvent("Ads:Interstitial:Shown");
         }

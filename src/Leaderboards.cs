@@ -86,12 +86,12 @@ public class Leaderboards : MonoBehaviour
             board.SetUserFilter(users);
             board.LoadScores((result) =>
             {
-                // The board's score is reported again only when it is strictly greater than
-                // Stats.Instance.HighScore.
+                // The board's score replaces Stats.Instance.HighScore only when it is strictly
+                // greater.
                 if (result && board.localUserScore.value > Stats.Instance.HighScore)
                 {
-                    // The score value is cast to int because AddScoreToLeaderBorad takes an int.
-                    AddScoreToLeaderBorad((int)board.localUserScore.value);
+                    // The score value is cast to int because HighScore is an int.
+                    Stats.Instance.HighScore = (int)board.localUserScore.value;
                 }
             });
         }

@@ -6,5 +6,9 @@ public class Stats : MonoBehaviour
     public static Stats Instance => instance ?
         instance : instance = FindObjectOfType<Stats>();
 
-    public int HighScore => PlayerPrefs.GetInt("HighScore");
+    public int HighScore
+    {
+        get => PlayerPrefs.GetInt("HighScore");
+        set => PlayerPrefs.SetInt("HighScore", value);
+    }
 }

@@ -79,6 +79,10 @@ public class AdTests : SceneTest
         ads.ShowInterstitial(() => calls++);
         Assert.Equal(3, calls);
         Assert.Single(GameAnalytics.Events);
+
+        ads.RemoveAds = false;
+        ads.ShowInterstitial();
+        Assert.Equal(3, calls);
     }
 
     [Fact]

@@ -15,7 +15,7 @@ public class LeaderboardTests : SceneTest
     }
 
     [Fact]
-    public void SignInReportsTheBoardScoreAgainOnlyWhenAboveTheHighScore()
+    public void SignInRaisesTheHighScoreToTheBoardScoreOnlyWhenAbove()
     {
         Assert.Contains("Login success", TakeLog());
         Assert.True(Social.localUser.authenticated);
@@ -24,10 +24,11 @@ public class LeaderboardTests : SceneTest
         PlayerPrefs.SetInt("HighScore", 100);
         TakeLog();
         leaderboards.LogIn();
-        Assert.Contains("Update Score Success", TakeLog());
+        Assert.Equal(500, Stats.Instance.HighScore);
 
-        PlayerPrefs.SetInt("HighScore", 500);
+        PlayerPrefs.SetInt("HighScore", 700);
         leaderboards.LogIn();
+        Assert.Equal(700, Stats.Instance.HighScore);
         Assert.DoesNotContain("Update Score", TakeLog());
 
         leaderboards.LogOut();
